@@ -48,6 +48,8 @@ namespace NinjaTrader.NinjaScript.Strategies
 		public Series<double> Low { get; } = new Series<double>();
 		public Series<double> Close { get; } = new Series<double>();
 		public Position Position { get; } = new Position();
+		// The index of the bar being processed, counted from 0.
+		public int CurrentBar => Time.Count - 1;
 		// Bars arrive closed, so each call of OnBarUpdate is on a bar's first tick.
 		public bool IsFirstTickOfBar => true;
 		// Every fill, entries and exits, in order.
@@ -99,7 +101,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 
 		/// <summary>
 		/// One closed bar: fill a waiting entry at its open, close the position at its stop or
-		/// target, then let the strategy see the bar once BarsRequiredToTrade bars are done.
+		/// target, then let the strategy see the bar.
 		/// </summary>
 		internal void Update(Bar bar)
 		{
@@ -131,8 +133,7 @@ namespace NinjaTrader.NinjaScript.Strategies
 					Exit("Profit target", targetPrice, bar.Time);
 			}
 
-			if (Time.Count > BarsRequiredToTrade)
-				OnBarUpdate();
+			OnBarUpdate();
 		}
 		#endregion
 
@@ -158,9 +159,11 @@ namespace NinjaTrader.NinjaScript.Strategies
 			return Enter(MarketPosition.Short, quantity, signalName);
 		}
 
-		// A market entry, filled at the next bar's open.
+		// A market entry, filled at the next bar's open; ignored until BarsRequiredToTrade bars are done.
 		private Order Enter(MarketPosition side, int quantity, string signalName)
 		{
+			if (CurrentBar < BarsRequiredToTrade)
+				return null;
 			pendingEntry = new Order { Name = signalName, Quantity = quantity };
 			pendingSide = side;
 			return pendingEntry;

@@ -113,6 +113,13 @@ namespace Tests
 			Assert.Single(Trade(LongPattern(Day.AddHours(15))).Executions);
 			Assert.Empty(Trade(LongPattern(Day.AddHours(10).AddMinutes(29))).Executions);
 			Assert.Empty(Trade(LongPattern(Eleven), s => s.StartTradingTime = Day.AddHours(16)).Executions);
+
+			// The first bar of the series, stamped inside the window, has no bar before it.
+			var first = new NPT_ElasticPattern { TickSize = 0.25 };
+			first.SetState(State.SetDefaults);
+			first.SetState(State.Configure);
+			first.Update(new Bar(Eleven, 100, 101, 99, 100));
+			Assert.Empty(first.Executions);
 		}
 
 		[Fact]

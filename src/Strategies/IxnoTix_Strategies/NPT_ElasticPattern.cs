@@ -45,8 +45,7 @@ namespace NinjaTrader.NinjaScript.Strategies.IxnoTix_Strategies
 				MaximumBarsLookBack		= MaximumBarsLookBack.TwoHundredFiftySix;
 				OrderFillResolution		= OrderFillResolution.High;
 				TimeInForce			    = TimeInForce.Gtc;
-				// Waits for 20 bars, which also keeps the [1] lookups from running on the very
-				// first bar.
+				// Waits for 20 bars before placing orders.
 				BarsRequiredToTrade		= 20;
 				
 				// Configurações de Trading
@@ -75,6 +74,10 @@ namespace NinjaTrader.NinjaScript.Strategies.IxnoTix_Strategies
 
 		protected override void OnBarUpdate()
 		{
+			// The first bar has no bar before it for the [1] lookups.
+			if (CurrentBar < 1)
+				return;
+
 			// Both ends are inclusive: with 10:30 and 15:00, bars stamped exactly 10:30 or 15:00
 			// qualify. A start later than the end means no bar ever qualifies.
 			if (Time[0].TimeOfDay >= tradingStartTime && Time[0].TimeOfDay <= tradingEndTime)
